@@ -132,11 +132,10 @@ public class DragonMovement : MonoBehaviour
             if (_timer >= OverrideTime)
             {
                 _timer = 0.0f;
+                _waitTimer = 0.0f;
                 _overrideTarget = false;
             }
 
-            // The wait timer is never reset, so after the first override, later overrides fly
-            // straight at once.
             if (!_overrideTarget || _waitTimer <= WaitTime)
             {
                 // Rotate the tan
@@ -254,10 +253,12 @@ public class DragonMovement : MonoBehaviour
     }
     private void Kill()
     {
-        Destroy(gameObject);
+        // Start moved every link up to the root, so the whole dragon goes with it.
+        Destroy(transform.root.gameObject);
     }
 
     public void PlayAttack()
     {
+        _roar.PlaySound(gameObject);
     }
 }

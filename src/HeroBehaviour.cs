@@ -149,7 +149,7 @@ public class HeroBehaviour : MonoBehaviour
 		GameObject hand = GameObject.FindGameObjectWithTag("Hand");
 
 		/// randomize
-		for(WeaponBase.EWeaponSlot i = WeaponBase.EWeaponSlot.eWeaponSlot_A; i < WeaponBase.EWeaponSlot.eWeaponSlot_Num; ++i)
+		for(WeaponBase.EWeaponSlot i = WeaponBase.EWeaponSlot.eWeaponSlot_A; i < WeaponBase.EWeaponSlot.eWeaponSlot_MAX; ++i)
 		{
 			/// random pull from the pool of weapons
 			int weaponIndex = Random.Range (0, m_WeaponPool.Count);
@@ -165,7 +165,7 @@ public class HeroBehaviour : MonoBehaviour
 				break;
 
 			/// break if slot count is max is at 3 (want the player to be left without one weapon early on and collect new weapons)
-			if(i >= WeaponBase.EWeaponSlot.eWeaponSlot_C)
+			if(i >= WeaponBase.EWeaponSlot.eWeaponSlot_X)
 				break;
 		}
 	}
