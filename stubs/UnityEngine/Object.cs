@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the base object, components and behaviours.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

@@ -77,12 +77,10 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random _random = new System.Random();
-        static int _seed;
 
         public static int seed
         {
-            get { return _seed; }
-            set { _seed = value; _random = new System.Random(value); }
+            set { _random = new System.Random(value); }
         }
 
         /// <summary>The upper bound is left out.</summary>
@@ -99,9 +97,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        static bool _playing = true;
-
-        public static bool isPlaying { get { return _playing; } internal set { _playing = value; } }
+        public static bool isPlaying { get; internal set; } = true;
 
         /// <summary>At the end of the frame, destroys every object and builds the level.</summary>
         public static void LoadLevel(int index)

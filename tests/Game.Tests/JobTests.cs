@@ -28,8 +28,8 @@ public class JobTests
     {
         Play.Load();
         Rigidbody2D body = Play.Named("Hero 2D")[0].GetComponent<Rigidbody2D>();
-        Play.Hold(5, "Horizontal=1");
-        Assert.Equal(10f, body.velocity.x, 3);
+        Play.Hold(5, "Horizontal=-0.5");
+        Assert.Equal(-5f, body.velocity.x, 3);
         Play.Hold(5, "Jump");
         Assert.Equal(20f, body.velocity.y, 3);
     }
@@ -127,7 +127,7 @@ public class JobTests
         warrior.Hit(20);
         Assert.StartsWith("Dissolve", warrior.GetComponent<Renderer>().material.name);
         Play.Hold(20);
-        Assert.True(warrior != null);
+        Assert.True(warrior != null && warrior.GetComponent<Renderer>().material.GetFloat("_PersonalTime") > 0.4f);
         Play.Hold(10);
         Assert.True(warrior == null);
         Assert.Equal(1, Play.Global<Countdown>().m_Score);
@@ -398,7 +398,7 @@ public class JobTests
         Play.Hold(1);
         platform.Locked = true;
         Engine.EditFrame();
-        Assert.Equal(before, platform.transform.Cast<Transform>());
+        Assert.True(before.SequenceEqual(platform.transform.Cast<Transform>()));
         platform.Locked = false;
         Engine.EditFrame();
         Transform[] after = platform.transform.Cast<Transform>().ToArray();

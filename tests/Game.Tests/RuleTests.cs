@@ -78,6 +78,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void CrossbowBoltStopsAtTheFirstEnemy()
+    {
+        Play.Load("Crossbow");
+        Play.Hold(50);
+        float x = Play.Hero.transform.position.x;
+        EnemyBehavior near = Play.Warrior(x + 3), far = Play.Warrior(x + 6);
+        Play.Hold(1, "Fire1");
+        Play.Hold(20);
+        Assert.Equal(new[] { -5f, 20f }, new[] { near.m_Health, far.m_Health });
+        Assert.Empty(Play.Named("Bolt(Clone)"));
+    }
+
+    [Fact]
     public void FireworkWaitsForItsHackTimerAndDamageFallsOff()
     {
         Play.Load();
@@ -103,6 +116,11 @@ public class RuleTests
         Assert.Equal(20 - 62.5f, far.m_Health, 3);
         Assert.Equal("HP: 19", Play.HP);
         Assert.Single(Play.Named("Explosion(Clone)"));
+
+        FireworkProjectile timed = Play.Spawn(Play.Weapon("Firework Launcher").m_Projectile, new Vector3(8, 8, 0)).GetComponent<FireworkProjectile>();
+        timed.m_ActionTimer = 0.1f;
+        Play.Hold(10);
+        Assert.True(timed == null && Play.Named("Explosion(Clone)").Count == 2);
     }
 
     [Fact]
