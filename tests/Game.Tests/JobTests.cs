@@ -317,13 +317,7 @@ public class JobTests
     [Fact]
     public void Job19_SpearPiercesEveryEnemyInItsWay()
     {
-        Play.Load("Spear Gun");
-        Play.Hold(50);
-        float x = Play.Hero.transform.position.x;
-        EnemyBehavior near = Play.Warrior(x + 3), far = Play.Warrior(x + 6);
-        Play.Hold(1, "Fire1");
-        Play.Hold(20);
-        Assert.Equal(new[] { -30f, -30f }, new[] { near.m_Health, far.m_Health });
+        Assert.Equal(new[] { -30f, -30f }, Play.ShootTwoWarriors("Spear Gun"));
     }
 
     [Fact]

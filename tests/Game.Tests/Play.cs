@@ -71,6 +71,18 @@ static class Play
         return warrior.GetComponent<EnemyBehavior>();
     }
 
+    /// <summary>Fires the hero's only weapon at two warriors standing 3 and 6 ahead; their health after.</summary>
+    public static float[] ShootTwoWarriors(string weapon)
+    {
+        Load(weapon);
+        Hold(50);
+        float x = Hero.transform.position.x;
+        EnemyBehavior near = Warrior(x + 3), far = Warrior(x + 6);
+        Hold(1, "Fire1");
+        Hold(20);
+        return new[] { near.m_Health, far.m_Health };
+    }
+
     /// <summary>The weapon prefab of that name.</summary>
     public static WeaponBase Weapon(string name)
     {

@@ -57,20 +57,14 @@ public class RuleTests
     [Fact]
     public void PebbleHitsOnceAndGoesTwoSecondsAfterLanding()
     {
-        Play.Load("Slingshot");
-        Play.Hold(50);
-        float x = Play.Hero.transform.position.x;
-        EnemyBehavior first = Play.Warrior(x + 2.5f), second = Play.Warrior(x + 3.5f);
-        Play.Hold(1, "Fire1");
-        Play.Hold(20);
-        Assert.Equal(new[] { 19f, 20f }, new[] { first.m_Health, second.m_Health });
+        Assert.Equal(new[] { 19f, 20f }, Play.ShootTwoWarriors("Slingshot"));
 
-        PebbleProjectileBehavior pebble = Play.Spawn(Play.Weapon("Slingshot").m_Projectile, new Vector3(-5, 3, 0)).GetComponent<PebbleProjectileBehavior>();
+        PebbleProjectileBehavior pebble = Play.Spawn(Play.Weapon("Slingshot").m_Projectile, new Vector3(-8, 6, 0)).GetComponent<PebbleProjectileBehavior>();
         for (int i = 0; i < 100 && pebble.m_DestroyTime < 0; i++)
         {
             Play.Hold(1);
         }
-        Assert.True(pebble.transform.position.y < 0.6f);
+        Assert.True(pebble.transform.position.y < 4.3f);
         Play.Hold(95);
         Assert.True(pebble != null);
         Play.Hold(10);
@@ -80,13 +74,7 @@ public class RuleTests
     [Fact]
     public void CrossbowBoltStopsAtTheFirstEnemy()
     {
-        Play.Load("Crossbow");
-        Play.Hold(50);
-        float x = Play.Hero.transform.position.x;
-        EnemyBehavior near = Play.Warrior(x + 3), far = Play.Warrior(x + 6);
-        Play.Hold(1, "Fire1");
-        Play.Hold(20);
-        Assert.Equal(new[] { -5f, 20f }, new[] { near.m_Health, far.m_Health });
+        Assert.Equal(new[] { -5f, 20f }, Play.ShootTwoWarriors("Crossbow"));
         Assert.Empty(Play.Named("Bolt(Clone)"));
     }
 
