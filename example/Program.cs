@@ -129,8 +129,9 @@ public static class Arena
     static GameObject Katana()
     {
         GameObject katana = Weapon<Katana>("Katana");
-        katana.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1, 1);
-        katana.GetComponent<BoxCollider>().isTrigger = true;
+        BoxCollider reach = katana.AddComponent<BoxCollider>();
+        reach.size = new Vector3(1.5f, 1, 1);
+        reach.isTrigger = true;
         katana.AddComponent<TrailRenderer>();
         Sound(katana, "Slash");
         Sound(katana, "Hit");

@@ -103,12 +103,12 @@ namespace UnityEngine
         internal override void Bounds(out Vector3 min, out Vector3 max)
         {
             Vector3 h = size / 2;
-            List<Vector3> corners = new List<Vector3>();
+            Vector3[] corners = new Vector3[8];
             for (int i = 0; i < 8; i++)
             {
-                corners.Add(center + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z));
+                corners[i] = center + new Vector3((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y, (i & 4) == 0 ? -h.z : h.z);
             }
-            Around(corners.ToArray(), 0, out min, out max);
+            Around(corners, 0, out min, out max);
         }
     }
 
