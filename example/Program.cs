@@ -87,7 +87,7 @@ public static class Arena
         GameObject hero = Make("Hero", "Player");
         hero.transform.position = new Vector3(0, 2, 0);
         hero.transform.rotation = Quaternion.LookRotation(Vector3.right);
-        hero.AddComponent<Rigidbody>();
+        hero.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ;
         hero.AddComponent<CapsuleCollider>();
         hero.AddComponent<AudioSource>().clip = new AudioClip("Run", 0.5f);
         DefaultMovementMotor motor = hero.AddComponent<DefaultMovementMotor>();

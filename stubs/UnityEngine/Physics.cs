@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: a plain physics. Bodies fall and move by their velocity; every
 // collider is taken as the world axis-aligned box around it; solid contacts push the moving body
-// out, triggers raise enter and exit messages; rays hit the nearest solid box.
+// out, triggers raise enter and exit messages; rays hit the nearest solid box. A body frozen in z
+// neither moves nor is pushed along z.
 using System;
 using System.Collections.Generic;
 
@@ -14,12 +15,20 @@ namespace UnityEngine
         VelocityChange
     }
 
+    public enum RigidbodyConstraints
+    {
+        FreezePositionZ = 8
+    }
+
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public float mass = 1f;
         public bool useGravity = true;
         public bool isKinematic;
+        public RigidbodyConstraints constraints;
+
+        internal bool frozenZ { get { return (constraints & RigidbodyConstraints.FreezePositionZ) != 0; } }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -219,6 +228,10 @@ namespace UnityEngine
                     {
                         body.velocity += gravity * dt;
                     }
+                    if (body.frozenZ)
+                    {
+                        body.velocity.z = 0;
+                    }
                     body.transform.position += body.velocity * dt;
                 }
             }
@@ -291,7 +304,7 @@ namespace UnityEngine
         // Moves the body out along the shallowest axis; it loses its velocity into the contact.
         static void PushOut(Rigidbody body, Vector3 min, Vector3 max, Vector3 omin, Vector3 omax)
         {
-            float[] depth = { Math.Min(max.x, omax.x) - Math.Max(min.x, omin.x), Math.Min(max.y, omax.y) - Math.Max(min.y, omin.y), Math.Min(max.z, omax.z) - Math.Max(min.z, omin.z) };
+            float[] depth = { Math.Min(max.x, omax.x) - Math.Max(min.x, omin.x), Math.Min(max.y, omax.y) - Math.Max(min.y, omin.y), body.frozenZ ? float.MaxValue : Math.Min(max.z, omax.z) - Math.Max(min.z, omin.z) };
             int axis = depth[0] <= depth[1] && depth[0] <= depth[2] ? 0 : depth[1] <= depth[2] ? 1 : 2;
             Vector3 normal = axis == 0 ? Vector3.right : axis == 1 ? Vector3.up : Vector3.forward;
             if (Vector3.Dot((min + max) - (omin + omax), normal) < 0)

@@ -43,10 +43,13 @@ public class JobTests
         Vector3 offset = camera.position - hero.position;
         Play.Hold(60, "Horizontal=1");
         Assert.True((camera.position - hero.position - offset).magnitude < 0.2f);
-        Play.Hold(50, "Vertical=1");
-        Assert.True(Camera.main.fieldOfView < 48);
-        Play.Hold(60, "Horizontal=1");
-        Assert.True(Camera.main.fieldOfView > 58);
+        float ground = hero.position.y;
+        Play.Hold(100, "Vertical=1");
+        Assert.True(Camera.main.fieldOfView < 46);
+        Assert.True(hero.position.z == 0 && Mathf.Abs(hero.position.y - ground) < 0.1f && hero.GetComponent<DefaultMovementMotor>()._bIsOnGround);
+        Play.Hold(100, "Horizontal=-1");
+        Assert.True(Camera.main.fieldOfView > 59.5f);
+        Assert.True((camera.position - hero.position - offset).magnitude < 0.2f);
     }
 
     [Fact]
