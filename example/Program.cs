@@ -13,9 +13,20 @@ public static class Arena
 {
     public const int GroundLayer = 8;
     public const int EnemyLayer = 9;
+    /// <summary>The layer of a warrior's feet, which the ground checks leave out.</summary>
+    public const int FeetLayer = 2;
 
     public static void Build()
     {
+        // The project's collision matrix: feet meet only the ground.
+        for (int layer = 0; layer < 32; layer++)
+        {
+            if (layer != GroundLayer)
+            {
+                Physics.IgnoreLayerCollision(FeetLayer, layer);
+            }
+        }
+
         GameObject camera = Make("Main Camera", "MainCamera");
         camera.transform.position = new Vector3(0, 4, -12);
         camera.transform.rotation = Quaternion.LookRotation(new Vector3(0, -2, 12));
@@ -28,6 +39,7 @@ public static class Arena
         bounds.Width = 20;
         LevelBoundsEnemy enemyBounds = globals.AddComponent<LevelBoundsEnemy>();
         enemyBounds.Width = 20;
+        enemyBounds.XMargin = 0.5f;
         Countdown countdown = globals.AddComponent<Countdown>();
         countdown.TimerText = TextObject("Timer");
         countdown.CountDownSound = globals.AddComponent<AudioSource>();
@@ -199,8 +211,13 @@ public static class Arena
     {
         GameObject warrior = Prefab("Terracotta Warrior", "Enemy");
         warrior.layer = EnemyLayer;
-        warrior.AddComponent<Rigidbody>().useGravity = false;
+        warrior.AddComponent<Rigidbody>();
         warrior.AddComponent<CapsuleCollider>().isTrigger = true;
+        GameObject feet = Child(warrior, "Feet");
+        feet.layer = FeetLayer;
+        BoxCollider sole = feet.AddComponent<BoxCollider>();
+        sole.center = new Vector3(0, -0.9f, 0);
+        sole.size = new Vector3(0.4f, 0.2f, 0.4f);
         DefaultMovementMotor motor = warrior.AddComponent<DefaultMovementMotor>();
         warrior.AddComponent<EnemyDumbMoveController>().Motor = motor;
         EnemyBehavior behaviour = warrior.AddComponent<EnemyBehavior>();

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: a plain physics. Bodies fall and move by their velocity; every
 // collider is taken as the world axis-aligned box around it; solid contacts push the moving body
 // out, triggers raise enter and exit messages; rays hit the nearest solid box. A body frozen in z
-// neither moves nor is pushed along z.
+// neither moves nor is pushed along z; colliders on two layers set to ignore each other never meet.
 using System;
 using System.Collections.Generic;
 
@@ -163,6 +163,15 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         static readonly HashSet<(Collider, Collider)> _contacts = new HashSet<(Collider, Collider)>();
+        // For each layer, the bits of the layers its colliders do not meet.
+        static readonly int[] _ignoredLayers = new int[32];
+
+        /// <summary>Colliders on these two layers no longer meet: no contact, no push, no message.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2)
+        {
+            _ignoredLayers[layer1] |= 1 << layer2;
+            _ignoredLayers[layer2] |= 1 << layer1;
+        }
 
         internal static void Clear()
         {
@@ -254,7 +263,7 @@ namespace UnityEngine
 
         static void Contact(Collider a, Collider b)
         {
-            if (!a.gameObject.live || !b.gameObject.live)
+            if (!a.gameObject.live || !b.gameObject.live || (_ignoredLayers[a.gameObject.layer] & (1 << b.gameObject.layer)) != 0)
             {
                 return;
             }

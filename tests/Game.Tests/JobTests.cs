@@ -57,19 +57,19 @@ public class JobTests
     {
         Play.Load();
         Play.Hold(50);
-        Transform hero = Play.Hero.transform;
-        hero.position = new Vector3(10.9f, hero.position.y, 0);
-        Play.Hold(5, "Horizontal=1");
-        Assert.True(hero.position.x < -10.5f);
-        Assert.True(Mathf.Abs(Camera.main.transform.position.x - hero.position.x) < 1);
-
-        EnemyBehavior warrior = Play.Warrior(-10.9f, 6, true);
+        EnemyBehavior warrior = Play.Warrior(-10, 1.2f, true);
         BaseProjectile spear = Play.Spawn(Play.Weapon("Spear Gun").m_Projectile, new Vector3(10.5f, 6, 0)).GetComponent<BaseProjectile>();
         spear.Fire();
         Play.Hold(10);
         Assert.True(spear == null);
         Play.Hold(10);
-        Assert.True(warrior.transform.position.x > 10);
+        Assert.True(warrior.transform.position.x > 8 && warrior.transform.position.y > 1 && warrior.GetComponent<DefaultMovementMotor>()._bIsOnGround);
+
+        Transform hero = Play.Hero.transform;
+        hero.position = new Vector3(10.9f, hero.position.y, 0);
+        Play.Hold(5, "Horizontal=1");
+        Assert.True(hero.position.x < -10.5f);
+        Assert.True(Mathf.Abs(Camera.main.transform.position.x - hero.position.x) < 1);
     }
 
     [Fact]
@@ -144,18 +144,21 @@ public class JobTests
         EnemyBehavior warrior = Play.Warrior(3, 1.2f, true);
         Animator animator = warrior.GetComponent<Animator>();
         MovementMotor motor = warrior.GetComponent<MovementMotor>();
-        bool walked = false;
+        Play.Hold(5);
+        Assert.Equal(-motor.GroundSpeed, warrior.GetComponent<Rigidbody>().velocity.x, 3);
+        Assert.True(animator.GetBool("IsMoving") && !animator.GetBool("IsFalling"));
         for (int i = 0; i < 200 && Play.HP == "HP: 20"; i++)
         {
             Play.Hold(1);
-            walked |= animator.GetBool("IsMoving");
         }
-        Assert.True(walked && !animator.GetBool("IsFalling"));
         Assert.Equal("HP: 19", Play.HP);
         Assert.True(warrior.GetComponent<TerracottaWarriorHandling>().m_Slashing);
         Assert.Equal(Vector3.zero, motor.MovementDirection);
-        Play.Hold(30);
-        Assert.Equal(Vector3.left, motor.MovementDirection);
+        Vector3 touched = warrior.transform.position;
+        Play.Hold(20);
+        Assert.True((warrior.transform.position - touched).magnitude < 0.2f);
+        Play.Hold(35);
+        Assert.True(warrior.transform.position.x < Play.Hero.transform.position.x - 1);
     }
 
     [Fact]

@@ -83,7 +83,7 @@ public class RuleTests
     {
         Play.Load();
         Play.Hold(50);
-        Vector3 at = new Vector3(-6, 6, 0);
+        Vector3 at = new Vector3(-6, 1.125f, 0);
         FireworkProjectile rocket = Play.Spawn(Play.Weapon("Firework Launcher").m_Projectile, at).GetComponent<FireworkProjectile>();
         rocket.m_GravityScale = 0;
         rocket.m_ActionTimer = -1;
@@ -116,13 +116,13 @@ public class RuleTests
     {
         Play.Load();
         Play.Hold(1);
-        foreach (System.Func<Vector3, Vector3> clamp in new System.Func<Vector3, Vector3>[] { LevelBounds.Instance.ScreenClampPos, LevelBoundsEnemy.Instance.ScreenClampPos })
+        foreach ((System.Func<Vector3, Vector3> clamp, float edge) in new (System.Func<Vector3, Vector3>, float)[] { (LevelBounds.Instance.ScreenClampPos, 11), (LevelBoundsEnemy.Instance.ScreenClampPos, 10.5f) })
         {
-            Assert.Equal(new Vector3(-11, 5, 0), clamp(new Vector3(11.5f, 5, 0)));
-            Assert.Equal(new Vector3(11, 5, 0), clamp(new Vector3(-11.5f, 5, 0)));
+            Assert.Equal(new Vector3(-edge, 5, 0), clamp(new Vector3(edge + 0.5f, 5, 0)));
+            Assert.Equal(new Vector3(edge, 5, 0), clamp(new Vector3(-edge - 0.5f, 5, 0)));
             Assert.Equal(new Vector3(3, -11, 0), clamp(new Vector3(3, 11.5f, 0)));
             Assert.Equal(new Vector3(3, 11, 0), clamp(new Vector3(3, -11.5f, 0)));
-            Assert.Equal(new Vector3(10.9f, -10.9f, 0), clamp(new Vector3(10.9f, -10.9f, 0)));
+            Assert.Equal(new Vector3(edge - 0.1f, -10.9f, 0), clamp(new Vector3(edge - 0.1f, -10.9f, 0)));
         }
     }
 
