@@ -197,6 +197,7 @@ public static class Arena
         body.isTrigger = true;
         FireworkProjectile behaviour = firework.GetComponent<FireworkProjectile>();
         behaviour.m_CollisionTag = new List<int> { GroundLayer, EnemyLayer };
+        behaviour.m_Force = new Vector3(150, 250, 0);
         behaviour.m_ActionTimer = 1.5f;
         firework.GetComponentInChildren<SphereCollider>().radius = 4;
 

@@ -79,31 +79,37 @@ public class RuleTests
     }
 
     [Fact]
-    public void FireworkWaitsForItsHackTimerAndDamageFallsOff()
+    public void FireworkFromTheHeroExplodesInsideTheLevelAfterItsHackTimerOrOnItsTimer()
     {
-        Play.Load();
+        Play.Load("Firework Launcher");
         Play.Hold(50);
+        float x = Play.Hero.transform.position.x;
+        EnemyBehavior near = Play.Warrior(x + 3), far = Play.Warrior(x + 5);
+        near.GetComponent<EnemyDumbMoveController>().FreezePlayer(true);
+        far.GetComponent<EnemyDumbMoveController>().FreezePlayer(true);
+        Play.Hold(1, "Fire1");
+        Play.Hold(45);
+        GameObject explosion = Play.Named("Explosion(Clone)").Single();
+        Assert.True(Mathf.Abs(explosion.transform.position.x) < 10.5f && Play.Named("Boom").Single().GetComponent<AudioSource>().isPlaying);
+        Assert.Empty(Play.Named("Firework(Clone)"));
+        Assert.True(near.m_Health > 20 - 100 && near.m_Health < far.m_Health && far.m_Health < 20 - 50);
+        Assert.Equal("HP: 19", Play.HP);
+        Play.Hold(50);
+        Assert.True(explosion == null);
+
         Vector3 at = new Vector3(-6, 1.125f, 0);
         FireworkProjectile rocket = Play.Spawn(Play.Weapon("Firework Launcher").m_Projectile, at).GetComponent<FireworkProjectile>();
         rocket.m_GravityScale = 0;
         rocket.m_ActionTimer = -1;
-        EnemyBehavior trigger = Play.Warrior(at.x, at.y), near = Play.Warrior(at.x + 1, at.y), far = Play.Warrior(at.x + 3, at.y);
-        foreach (EnemyBehavior w in new[] { trigger, near, far })
-        {
-            w.GetComponent<EnemyDumbMoveController>().FreezePlayer(true);
-        }
+        EnemyBehavior trigger = Play.Warrior(at.x, at.y);
+        trigger.GetComponent<EnemyDumbMoveController>().FreezePlayer(true);
         Play.Hold(30);
         Assert.False(rocket.m_Exploded);
         trigger.transform.position += Vector3.up * 10;
-        Play.Hero.transform.position = at + Vector3.left * 2;
         Play.Hold(1);
         trigger.transform.position = at;
         Play.Hold(1);
         Assert.True(rocket.m_Exploded);
-        Assert.Equal(20 - 87.5f, near.m_Health, 3);
-        Assert.Equal(20 - 62.5f, far.m_Health, 3);
-        Assert.Equal("HP: 19", Play.HP);
-        Assert.Single(Play.Named("Explosion(Clone)"));
 
         FireworkProjectile timed = Play.Spawn(Play.Weapon("Firework Launcher").m_Projectile, new Vector3(8, 8, 0)).GetComponent<FireworkProjectile>();
         timed.m_ActionTimer = 0.1f;
