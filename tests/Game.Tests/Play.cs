@@ -71,15 +71,19 @@ static class Play
         return warrior.GetComponent<EnemyBehavior>();
     }
 
-    /// <summary>Fires the hero's only weapon at two warriors standing 3 and 6 ahead; their health after.</summary>
-    public static float[] ShootTwoWarriors(string weapon)
+    /// <summary>Fires the hero's only weapon at two warriors standing 3 and 6 ahead; their health that many frames after.</summary>
+    public static float[] ShootTwoWarriors(string weapon, int frames = 20)
     {
         Load(weapon);
         Hold(50);
         float x = Hero.transform.position.x;
         EnemyBehavior near = Warrior(x + 3), far = Warrior(x + 6);
+        foreach (EnemyBehavior standing in new[] { near, far })
+        {
+            standing.GetComponent<EnemyDumbMoveController>().FreezePlayer(true);
+        }
         Hold(1, "Fire1");
-        Hold(20);
+        Hold(frames);
         return new[] { near.m_Health, far.m_Health };
     }
 

@@ -81,18 +81,11 @@ public class RuleTests
     [Fact]
     public void FireworkFromTheHeroExplodesInsideTheLevelAfterItsHackTimerOrOnItsTimer()
     {
-        Play.Load("Firework Launcher");
-        Play.Hold(50);
-        float x = Play.Hero.transform.position.x;
-        EnemyBehavior near = Play.Warrior(x + 3), far = Play.Warrior(x + 5);
-        near.GetComponent<EnemyDumbMoveController>().FreezePlayer(true);
-        far.GetComponent<EnemyDumbMoveController>().FreezePlayer(true);
-        Play.Hold(1, "Fire1");
-        Play.Hold(45);
+        float[] health = Play.ShootTwoWarriors("Firework Launcher", 45);
         GameObject explosion = Play.Named("Explosion(Clone)").Single();
         Assert.True(Mathf.Abs(explosion.transform.position.x) < 10.5f && Play.Named("Boom").Single().GetComponent<AudioSource>().isPlaying);
         Assert.Empty(Play.Named("Firework(Clone)"));
-        Assert.True(near.m_Health > 20 - 100 && near.m_Health < far.m_Health && far.m_Health < 20 - 50);
+        Assert.True(health[0] > 20 - 100 && health[0] < health[1] && health[1] < 20 - 50);
         Assert.Equal("HP: 19", Play.HP);
         Play.Hold(50);
         Assert.True(explosion == null);
