@@ -139,7 +139,7 @@ public class Platform : MonoBehaviour
                     type = TileType.LEFT;
                 }
             }
-            else if (i == magnitude)
+            else if (i + 2 > magnitude)
             {
                 if (_startPoint.x > _endPoint.x)
                 {

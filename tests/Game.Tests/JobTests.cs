@@ -404,5 +404,8 @@ public class JobTests
         Transform[] after = platform.transform.Cast<Transform>().ToArray();
         Assert.Equal(new[] { "Tile Left(Clone)", "Tile Middle(Clone)", "Tile Middle(Clone)", "Tile Right(Clone)", "Collider" }, after.Select(t => t.gameObject.name));
         Assert.Equal(8, platform.GetComponentInChildren<BoxCollider>().size.x);
+        platform.EndPoint = new Vector3(5, 3, 0);
+        Engine.EditFrame();
+        Assert.Equal(new[] { "Tile Left(Clone)", "Tile Middle(Clone)", "Tile Right(Clone)", "Collider" }, platform.transform.Cast<Transform>().Select(t => t.gameObject.name));
     }
 }
