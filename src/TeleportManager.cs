@@ -7,6 +7,7 @@ public class TeleportManager : MonoBehaviour
     void Start()
     {
         GameObject[] teleportLocations = GameObject.FindGameObjectsWithTag("Teleport");
+        m_TeleportLocations.Clear();
         foreach (GameObject teleport in teleportLocations)
         {
             Vector3 location = teleport.transform.position;

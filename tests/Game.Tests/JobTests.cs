@@ -299,6 +299,9 @@ public class JobTests
             Play.Hold(1, "Horizontal=1");
         }
         Assert.Contains(hero.position, new[] { new Vector3(-6, 5, 0), new Vector3(6, 4, 0) });
+        Application.LoadLevel(0);
+        Play.Hold(2);
+        Assert.Equal(2, TeleportManager.m_TeleportLocations.Count);
     }
 
     [Fact]

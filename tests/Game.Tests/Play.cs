@@ -16,7 +16,6 @@ static class Play
         Countdown.OnLevelUpEvent = null;
         EnemyBehavior.OnDeathEvent = null;
         WeaponBase.m_OnUseCallback = null;
-        TeleportManager.m_TeleportLocations.Clear();
         UnityEngine.Random.seed = 4;
         Engine.RegisterLevel(0, Arena.Build);
         Engine.LoadLevel(0);
