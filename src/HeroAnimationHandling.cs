@@ -78,9 +78,8 @@ public class HeroAnimationHandling : MonoBehaviour
             _run.Stop();
         }
 
-        // The run sound only starts or stops on the ground; landing while moving does not restart
-        // it here.
-        if (prevMove != currMove && _motor._bIsOnGround)
+        // The run sound only starts or stops on the ground, and landing while moving restarts it.
+        if ((prevMove != currMove || prevFall != _motor._bIsOnGround) && _motor._bIsOnGround)
 	    {
             if (currMove)
             {

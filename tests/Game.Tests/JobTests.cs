@@ -349,6 +349,14 @@ public class JobTests
             Play.Hold(1);
         }
         Assert.Equal(0.5f, Play.Named("Land").Single().GetComponent<AudioSource>().volume);
+        Play.Hold(5, "Horizontal=1", "Jump");
+        Assert.False(run.isPlaying);
+        for (int i = 0; i < 150 && animator.GetBool("IsFalling"); i++)
+        {
+            Play.Hold(1, "Horizontal=1");
+        }
+        Play.Hold(2, "Horizontal=1");
+        Assert.True(run.isPlaying);
     }
 
     [Fact]
