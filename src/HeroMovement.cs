@@ -15,8 +15,9 @@ public class HeroMovement : MonoBehaviour
 		float moveX = Input.GetAxis("Horizontal");
 		if(moveX != 0)
 		{
-			// Force is added every frame the axis is held, so speed keeps building with no cap.
-			rigidbody2D.AddForce(new Vector2(moveX * m_MoveForce, 0f));
+			// Force is added every frame the axis is held, scaled by the frame's share of a physics
+			// step so the push per second does not depend on the frame rate; speed has no cap.
+			rigidbody2D.AddForce(new Vector2(moveX * m_MoveForce * Time.deltaTime / Time.fixedDeltaTime, 0f));
 		}
 
 		if(Input.GetButtonDown("Jump"))
