@@ -29,9 +29,13 @@ public class Countdown : MonoBehaviour
 
     void Awake()
     {
-        // This static subscription is never removed, so a destroyed Countdown would still get
-        // death events.
+        // The static event would keep a destroyed Countdown alive, so OnDestroy removes this.
         EnemyBehavior.OnDeathEvent += AddScore;
+    }
+
+    void OnDestroy()
+    {
+        EnemyBehavior.OnDeathEvent -= AddScore;
     }
 
     // Update is called once per frame

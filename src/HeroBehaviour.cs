@@ -231,8 +231,8 @@ public class HeroBehaviour : MonoBehaviour
 						return;
 				}
 
-		// Each hit removes 1 health at most once per cooldown window.
-		if (m_HitCountDown <= 0) {
+		// Each hit removes 1 health at most once per cooldown window, and none once dead.
+		if (m_HitCountDown <= 0 && !m_Death) {
 			m_Health --;
 
 			_hitSound.PlaySound(this.gameObject,4f,4.5f);
