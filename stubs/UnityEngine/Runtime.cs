@@ -9,7 +9,7 @@ namespace UnityEngine
         /// <summary>One frame is 0.02 s.</summary>
         public static float deltaTime { get { return 0.02f; } }
         /// <summary>One physics step is one frame.</summary>
-        public static float fixedDeltaTime { get { return 0.02f; } }
+        public static float fixedDeltaTime { get { return deltaTime; } }
         public static float time { get; internal set; }
     }
 
