@@ -108,10 +108,9 @@ public class DefaultMovementMotor : MovementMotor
         // Rotate if we're moving and allowed to rotate
         if (FacingDirection != Vector3.zero)
         {
-            float rotSpeed = RotationSpeed;
             // The slerp factor depends on the time step; FacingDirection must not be zero, which
             // the check above ensures.
-            GetComponent<Rigidbody>().MoveRotation(Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(FacingDirection), Time.deltaTime * rotSpeed));
+            GetComponent<Rigidbody>().MoveRotation(Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(FacingDirection), Time.deltaTime * RotationSpeed));
         }
     }
 

@@ -233,7 +233,6 @@ public class DragonMovement : MonoBehaviour
 
                 foreach (Renderer r in rendererList)
                 {
-                    List<Material> materials = new List<Material>();
                     // Reading r.material afterwards gives a per-renderer instance, so each fade
                     // runs with its own time.
                     r.material = DeathMaterial;

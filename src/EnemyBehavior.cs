@@ -60,7 +60,6 @@ public class EnemyBehavior : MonoBehaviour
 
                 foreach (Renderer r in rendererList)
                 {
-                    List<Material> materials = new List<Material>();
                     r.material = DeathMaterial;
                     r.castShadows = false;
                     _deathMats.Add(r.material);

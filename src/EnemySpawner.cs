@@ -59,7 +59,7 @@ public class EnemySpawner : MonoBehaviour
 		if(m_CurrentSpawnTimer <= 0 && m_AmountOfEnemies < m_MaxEnemies)
 		{
 			Spawn();
-			m_CurrentSpawnTimer = Random.Range(m_MinSpawnTimer,m_MaxSpawnTimer); ;
+			m_CurrentSpawnTimer = Random.Range(m_MinSpawnTimer,m_MaxSpawnTimer);
 		}
 	}
 
@@ -114,7 +114,7 @@ public class EnemySpawner : MonoBehaviour
 		// m_DragonEveryXLevels of 0 would divide by zero.
 		if(level != 0 && level % m_DragonEveryXLevels == 0)
 		{
-			GameObject newDragon = Instantiate (m_Dragon, m_DragonSpawnPos, transform.rotation) as GameObject;
+			Instantiate (m_Dragon, m_DragonSpawnPos, transform.rotation);
 		}
 	}
 }

@@ -11,7 +11,6 @@ public class SoundManager : MonoBehaviour
     private void Start()
     {
         m_SoundEvents = new Dictionary<string,SoundEvent>();
-        m_SoundEvents.Clear();
         SoundEvent[] soundEvents = GetComponents<SoundEvent>();
         foreach (SoundEvent soundEvent in soundEvents)
         {
