@@ -60,7 +60,7 @@ public class BaseProjectile : MonoBehaviour {
 
 		// Adds (scale - 1) times gravity: scale 1 leaves normal gravity, 0 cancels it, 2 doubles
 		// it.
-		rigidbody.AddForce(((-1) + m_GravityScale)*Physics.gravity*rigidbody.mass);
+		rigidbody.AddForce((m_GravityScale - 1)*Physics.gravity*rigidbody.mass);
 	}
 
 	public void Fire()
@@ -73,7 +73,7 @@ public class BaseProjectile : MonoBehaviour {
 		if (left) 
 		{
 			// Negates x every time it is called with true, so two calls turn it back.
-			m_Force.x *= (-1);
+			m_Force.x *= -1;
 		}
 	}
 	
