@@ -89,14 +89,14 @@ public class DragonMovement : MonoBehaviour
             sc.radius = .5f;
             sc.isTrigger = true;
 
-            DragonPart tan = collider.AddComponent<DragonPart>();
-            tan.HitEffect = HitEffect;
+            DragonPart part = collider.AddComponent<DragonPart>();
+            part.HitEffect = HitEffect;
 
             // A kinematic Rigidbody lets the trigger register contacts while the object is moved
             // by transform.
             Rigidbody rb = collider.AddComponent<Rigidbody>();
             rb.isKinematic = true;
-            tan.m_Movement = this;
+            part.m_Movement = this;
 
 
             link.Collider = collider.transform;
@@ -138,7 +138,7 @@ public class DragonMovement : MonoBehaviour
 
             if (!_overrideTarget || _waitTimer <= WaitTime)
             {
-                // Rotate the tan
+                // Rotate the head
                 Vector3 targetDir = Target.transform.position - transform.position;
 
                 // The up vector comes from the root's right axis to keep the roll constant while
@@ -149,12 +149,12 @@ public class DragonMovement : MonoBehaviour
                     lookRotation,
                     Time.deltaTime * RotationSpeed);
                 
-                // Move the tan
+                // Move the head
                 transform.position += transform.forward * Time.deltaTime * Speed;
             }
             else
             {
-                 // Move the tan
+                 // Move the head
                 transform.position += transform.forward * Time.deltaTime * Speed;
             }
         }

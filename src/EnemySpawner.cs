@@ -73,11 +73,11 @@ public class EnemySpawner : MonoBehaviour
 			/// random monster
 			int enemyIndex = Random.Range (0, m_Enemies.Count);
 
-			/// random pawn position
-			int rand = Random.Range(0,m_SpawnPos.Count);
+			/// random spawn position
+			int spawnIndex = Random.Range(0,m_SpawnPos.Count);
 
 
-			GameObject newEnemy = Instantiate (m_Enemies [enemyIndex], m_SpawnPos [rand], m_Enemies [enemyIndex].transform.rotation) as GameObject;
+			GameObject newEnemy = Instantiate (m_Enemies [enemyIndex], m_SpawnPos [spawnIndex], m_Enemies [enemyIndex].transform.rotation) as GameObject;
 			// Every enemy prefab must carry an EnemyDumbMoveController or this line throws.
 			newEnemy.GetComponent<EnemyDumbMoveController> ().SetDirection (m_Left);
 			/// handle is left or right position vice - versa

@@ -96,10 +96,10 @@ public class WeaponBase: MonoBehaviour
             bool flip = (aimDir == Vector3.left);
             Quaternion originalRotation = m_Projectile.transform.rotation;
 
-            GameObject gun = Instantiate(m_Projectile, transform.position, originalRotation) as GameObject;
+            GameObject projectile = Instantiate(m_Projectile, transform.position, originalRotation) as GameObject;
             // Starts from the prefab's rotation, then faces the aim direction.
-            gun.transform.LookAt(gun.transform.position + aimDir, Vector3.up);
-            BaseProjectile projectileBehavior = gun.GetComponent<BaseProjectile>();
+            projectile.transform.LookAt(projectile.transform.position + aimDir, Vector3.up);
+            BaseProjectile projectileBehavior = projectile.GetComponent<BaseProjectile>();
             if (projectileBehavior != null)
             {
                 projectileBehavior.SetDirection(flip);
