@@ -61,25 +61,24 @@ public class HeroAnimationHandling : MonoBehaviour
 
         bool currMove = _controller.GetBool("IsMoving");
 
-	    // Despite the name, this holds whether the hero was grounded last frame, since it is the
-	    // inverse of the old IsFalling.
-	    bool prevFall = !_controller.GetBool("IsFalling");
+	    // Whether the hero was grounded last frame: the inverse of the old IsFalling.
+	    bool prevGrounded = !_controller.GetBool("IsFalling");
 
 	    _controller.SetBool("IsFalling", !_motor._bIsOnGround);
 
         // Grounded changed and is now true, so this is a landing.
-        if (prevFall != _motor._bIsOnGround && _motor._bIsOnGround)
+        if (prevGrounded != _motor._bIsOnGround && _motor._bIsOnGround)
 	    {
             _jumpLand.PlaySound(gameObject,0.5f,4.5f);
         }
-	    else if (prevFall != _motor._bIsOnGround)
+	    else if (prevGrounded != _motor._bIsOnGround)
 	    {
             // Leaving the ground stops the run loop so it does not play in the air.
             _run.Stop();
         }
 
         // The run sound only starts or stops on the ground, and landing while moving restarts it.
-        if ((prevMove != currMove || prevFall != _motor._bIsOnGround) && _motor._bIsOnGround)
+        if ((prevMove != currMove || prevGrounded != _motor._bIsOnGround) && _motor._bIsOnGround)
 	    {
             if (currMove)
             {

@@ -45,11 +45,11 @@ public class TerracottaWarriorHandling : MonoBehaviour
         }
 
 	    // This holds the previous grounded state, the inverse of the old IsFalling.
-	    bool prevFall = !_controller.GetBool("IsFalling");
+	    bool prevGrounded = !_controller.GetBool("IsFalling");
 
 	    _controller.SetBool("IsFalling", !_motor._bIsOnGround);
 
-        if (prevFall != _motor._bIsOnGround && _motor._bIsOnGround)
+        if (prevGrounded != _motor._bIsOnGround && _motor._bIsOnGround)
 	    {
         }
 
